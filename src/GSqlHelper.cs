@@ -74,8 +74,7 @@ namespace GTP.BI.Common
             // An empty string means the table has no foreign keys.
             if (dataTable.ForeignKeys != null && dataTable.ForeignKeys.Count > 0)
             {
-                string str = gsqlBuider.CreateFK();
-                return str;
+                return gsqlBuider.CreateFK();
             }
 
             return "";
@@ -105,9 +104,7 @@ namespace GTP.BI.Common
         {
             IGSqlBuiler gsqlBuider = new GSqlBuilder(dataTable);
 
-            string str = gsqlBuider.DropTable();
-
-            return str;
+            return gsqlBuider.DropTable();
         }
 
         #endregion

@@ -36,11 +36,9 @@ namespace GTP.BI.Common
                 }
                 default:
                 {
-                    DbType dbtype = default(DbType);
                     // Other values map by matching enum member name. A BasicDataType with no
                     // DbType member of the same name throws here.
-                    dbtype = TypeConvert.GetStringToEnum(basicDataType.ToString(), dbtype);
-                    return dbtype;
+                    return TypeConvert.GetStringToEnum(basicDataType.ToString(), default(DbType));
                 }
             }
         }
