@@ -22,14 +22,14 @@ namespace GTP.BI.Common
 
         public static DataTable CombineDataTable(List<DataTable> dts, List<int> pkIndex)
         {
-            DataSet query = new DataSet();
+            DataSet ds = new DataSet();
             for (int i = 0; i < dts.Count; i++)
             {
                 // A DataTable can belong to only one DataSet, so a table that already has one
                 // makes this throw.
-                query.Tables.Add(dts[i]);
+                ds.Tables.Add(dts[i]);
             }
-            return CombineDataTable(query, pkIndex);
+            return CombineDataTable(ds, pkIndex);
         }
 
         public static DataTable CombineDataTable(DataSet ds, List<int> pkIndex)
@@ -40,7 +40,7 @@ namespace GTP.BI.Common
             }
             // The first table is changed in place and returned as the merge result; the caller's
             // tables are not copied.
-            DataTable min = ds.Tables[0];
+            DataTable target = ds.Tables[0];
 
             List<DataColumn> columns = new List<DataColumn>();
 
@@ -48,12 +48,12 @@ namespace GTP.BI.Common
             {
                 // Indexes beyond a table's column count are skipped, so a narrower table gets a
                 // shorter key.
-                if (min.Columns.Count > idx)
+                if (target.Columns.Count > idx)
                 {
-                    columns.Add(min.Columns[idx]);
+                    columns.Add(target.Columns[idx]);
                 }
             }
-            min.PrimaryKey = columns.ToArray();
+            target.PrimaryKey = columns.ToArray();
             for (int i = 1; i < ds.Tables.Count; i++)
             {
                 DataTable dt = ds.Tables[i];
@@ -68,9 +68,9 @@ namespace GTP.BI.Common
                 dt.PrimaryKey = columns.ToArray();
                 // Rows with matching key values overwrite those in the first table, because
                 // preserveChanges is false. Columns missing from the first table are added.
-                min.Merge(dt, false, MissingSchemaAction.Add);
+                target.Merge(dt, false, MissingSchemaAction.Add);
             }
-            return min;
+            return target;
         }
         #endregion
     }
